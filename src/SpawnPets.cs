@@ -1,0 +1,20 @@
+using UnityEngine;
+
+/// <summary>
+/// Turns on the pet chosen under PetSelected. A missing key reads 0, which turns on the first pet.
+/// </summary>
+public class SpawnPets : MonoBehaviour
+{
+    private DatabaseManager databaseManager;
+    public GameObject[] pet;
+    void OnEnable()
+    {
+        databaseManager = GameObject.Find("DatabaseManager").GetComponent<DatabaseManager>();
+        pet[PlayerPrefs.GetInt("PetSelected")].SetActive(true);
+    }
+
+    void Update()
+    {
+
+    }
+}
