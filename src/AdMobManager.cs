@@ -20,6 +20,19 @@ public class AdMobManager : MonoBehaviour {
 
         ReqIn();
 
+        rewardBasedVideo = RewardBasedVideoAd.Instance;
+        rewardBasedVideo.OnAdRewarded += HandleRewardBasedVideoRewarded;
+        rewardBasedVideo.OnAdFailedToLoad += HandlerOnAdFailedToLoad;
+        rewardBasedVideo.OnAdClosed += HandleRewardBasedVideoClosed;
+        Req();
+    }
+
+    // The rewarded video is one instance for the whole game, so a lobby that goes away lets go of it.
+    void OnDisable()
+    {
+        rewardBasedVideo.OnAdRewarded -= HandleRewardBasedVideoRewarded;
+        rewardBasedVideo.OnAdFailedToLoad -= HandlerOnAdFailedToLoad;
+        rewardBasedVideo.OnAdClosed -= HandleRewardBasedVideoClosed;
     }
 
     // Update is called once per frame
@@ -72,13 +85,17 @@ public class AdMobManager : MonoBehaviour {
     void RequestRewardBasedVideo()
     {
         string adUnitId = "ca-app-pub-XXXXXXXXXXXXXXXX/YYYYYYYYYY";
-        // rewardBasedVideo is never assigned here, so this call needs it set before Req is used.
         this.rewardBasedVideo.LoadAd(new AdRequest.Builder().Build(), adUnitId);
     }
 
     public void Req()
     {
         RequestRewardBasedVideo();
+    }
+
+    public void HandleRewardBasedVideoClosed(object sender, System.EventArgs args)
+    {
+        Req();
     }
 
     public void HandlerOnAdFailedToLoad(object sender, AdFailedToLoadEventArgs args)

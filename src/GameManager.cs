@@ -139,6 +139,7 @@ public class GameManager : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
+        InputKeboard();
         getGoldText.text = getGold.ToString();
         getSaveText.text = getSave.ToString();
 

@@ -131,6 +131,7 @@ public class GameManagerBoss : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
+        InputKeboard();
         bossEnergy.fillAmount = bossLife * 0.1f;
 
         red.text = redCount.ToString();
@@ -519,8 +520,7 @@ public class GameManagerBoss : MonoBehaviour {
         side = num;
 
         m_Anim.Play("HeroSkill");
-        // Random.Range(0, 1) with ints always returns 0, so only the first damage clip plays here.
-        mD.clip = monstersDamage[Random.Range(0, 1)];
+        mD.clip = monstersDamage[Random.Range(0, monstersDamage.Length)];
         mD.Play();
         // Fever removes two of each colour per tap, so counts can go below zero until Update
         // clamps them; the boss check uses <= 0 for that reason.

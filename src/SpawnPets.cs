@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Turns on the pet chosen under PetSelected. A missing key reads 0, which turns on the first pet.
+/// Turns on the pet chosen under seletionIndexPet. A missing key reads 0, which turns on the first pet.
 /// </summary>
 public class SpawnPets : MonoBehaviour
 {
@@ -10,7 +10,7 @@ public class SpawnPets : MonoBehaviour
     void OnEnable()
     {
         databaseManager = GameObject.Find("DatabaseManager").GetComponent<DatabaseManager>();
-        pet[PlayerPrefs.GetInt("PetSelected")].SetActive(true);
+        pet[PlayerPrefs.GetInt("seletionIndexPet")].SetActive(true);
     }
 
     void Update()
