@@ -42,7 +42,7 @@ namespace Host
             {
                 switch (words[0])
                 {
-                    case "scene": SceneManager.LoadScene(a); frames = 2; break;
+                    case "scene": SceneManager.LoadScene(a); break;
                     case "call": Call(a, b); break;
                     case "type": Type(a, b); break;
                     case "key": Engine.Press(Enum.Parse<KeyCode>(a)); break;
@@ -65,11 +65,11 @@ namespace Host
             }
             for (int i = 0; i < frames && !Engine.quitRequested; i++)
             {
-                int scene = SceneManager.GetActiveScene().buildIndex;
-                Engine.Frame();
-                if (SceneManager.GetActiveScene().buildIndex != scene)
+                if (Engine.Frame())
                 {
+                    // The new scene's first frame (Start, Update) is the first a player sees.
                     Console.WriteLine("[scene " + SceneManager.GetActiveScene().name + "]");
+                    Engine.Frame();
                 }
             }
         }
