@@ -270,5 +270,29 @@ namespace Game.Tests
             Assert.Equal(100f, PlayerPrefs.GetFloat("BestMyScore"));
             Assert.True(Shown("GameManager/count"));
         }
+    
+
+        [Fact]
+        public void MoneyAdShowsThenMovesOnToTheLoadingScene()
+        {
+            Chosen("Korean");
+            Round().FeverAttack(1);
+            Assert.Contains("showing rewardedVideo", Said("call GameManager ClosedGameModeMoney"));
+            Assert.Equal("Loading", Scene);
+            Assert.Equal(0, PlayerPrefs.GetInt("SecondPlay"));
+        }
+
+        [Fact]
+        public void ContinuedRoundEndsWithTheRewardedAdAndTheMoneyButtonStillMovesOn()
+        {
+            Chosen("English");
+            Round();
+            Run("wait 3.5");
+            Run("call GameManager SingleContinue");
+            Assert.Contains("showing rewardedVideo", Said("wait 7.5"));
+            Assert.True(Shown("gameOverSecond"));
+            Assert.DoesNotContain("showing", Said("call GameManager ClosedGameModeMoney"));
+            Assert.Equal("LoadingE", Scene);
+        }
     }
 }
