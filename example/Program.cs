@@ -109,7 +109,8 @@ namespace Host
             Dropdown d = go.GetComponent<Dropdown>();
             if (d != null)
             {
-                d.value = d.options.FindIndex(o => o.text == text);
+                int choice = d.options.FindIndex(o => o.text == text);
+                d.value = choice >= 0 ? choice : throw new ArgumentException("no option " + text);
             }
             else
             {
