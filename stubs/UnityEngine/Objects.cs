@@ -95,7 +95,7 @@ namespace UnityEngine
 
         public static GameObject Find(string name)
         {
-            return Engine.Live().FirstOrDefault(g => name.Contains('/') ? Engine.PathOf(g).EndsWith(name) : g.name == name);
+            return Engine.Live().FirstOrDefault(g => ("/" + Engine.PathOf(g)).EndsWith("/" + name));
         }
 
         public static GameObject FindGameObjectWithTag(string tag) => Engine.Live().FirstOrDefault(g => g.tag == tag);
