@@ -154,7 +154,7 @@ public class GameManager : MonoBehaviour
         }
 
         // In dual mode losing the first life swaps in the second hero once: side 4 holds the timer
-        // full during the cut-in, and ChangeCutIn later sets side to 4 - 3 = 1 to resume play.
+        // full during the cut-in, and ChangeCutIn later sets side to 1 to resume play.
         if (life == 1 && summon)
         {
             side = 4;
@@ -437,9 +437,8 @@ public class GameManager : MonoBehaviour
     IEnumerator ChangeCutIn()
     {
         yield return new WaitForSeconds(2f);
-        // Relative step: from side 4 this yields 1, a running state. Entered from any other side
-        // it gives a different value.
-        side = side - 3;
+        // Play resumes at side 1, also when a hit during the cut-in has set side to its lane.
+        side = 1;
     }
 
     void ChangePlayer()

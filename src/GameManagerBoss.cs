@@ -144,7 +144,7 @@ public class GameManagerBoss : MonoBehaviour {
         }
 
         // Fires once when the first life is lost: side 4 holds the timer full, and ChangeCutIn
-        // later sets side to 4 - 3 = 1 so play resumes.
+        // later sets side to 1 so play resumes.
         if (life == 1 && summon == true)
         {
             side = 4;
@@ -367,7 +367,7 @@ public class GameManagerBoss : MonoBehaviour {
     IEnumerator ChangeCutIn()
     {
         yield return new WaitForSeconds(1f);
-        side -= 3;
+        side = 1;
     }
 
     void ChangePlayer()

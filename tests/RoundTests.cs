@@ -80,6 +80,7 @@ namespace Game.Tests
             Assert.False(Shown("Hero0(Clone)"));
             Run("wait 1.9");
             Assert.Equal(1f, Fill("timer"));
+            gm.CheckMonster(2);
             Run("wait 0.2");
             Assert.Equal(1, gm.side);
             Run("wait 1.8");
