@@ -473,9 +473,10 @@ public class GameManager : MonoBehaviour
         CancelInvoke("MoveMonsters");
         m_Anim.Play("HeroSkillEnd");
         side = 1;
+        // A hero who died during the skill (life 5) gets no attack buttons back.
         for (int i = 0; i < actionButton.Length; i++)
         {
-            actionButton[i].interactable = true;
+            actionButton[i].interactable = life != 5;
         }
     }
     /// <summary>
@@ -644,9 +645,10 @@ public class GameManager : MonoBehaviour
         Time.timeScale = 1f;
         pauseCanvas.SetActive(false);
 
+        // The attack buttons stay off during fever and once the round has ended (life 5).
         for (int i = 0; i < actionButton.Length; i++)
         {
-            actionButton[i].interactable = true;
+            actionButton[i].interactable = !fever && life != 5;
         }
     }
     /// <summary>

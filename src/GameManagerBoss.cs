@@ -600,9 +600,10 @@ public class GameManagerBoss : MonoBehaviour {
         Time.timeScale = 1;
         pauseCanvas.SetActive(false);
 
+        // The attack buttons stay off during fever and once the round has ended (life 5).
         for (int i = 0; i < actionButton.Length; i++)
         {
-            actionButton[i].interactable = true;
+            actionButton[i].interactable = !fever && life != 5;
         }
     }
 

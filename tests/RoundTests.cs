@@ -205,7 +205,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void PauseFreezesTheRoundUntilContinue()
+        public void PauseFreezesTheRoundUntilContinueWhichKeepsTheAttackButtonsOffInFeverAndAfterDeath()
         {
             var gm = Round();
             Run("wait 0.5");
@@ -221,6 +221,20 @@ namespace Game.Tests
             Assert.True(On("actionButton0"));
             Run("wait 0.2");
             Assert.True(Fill("timer") < fill);
+
+            for (int i = 0; i < 10; i++)
+            {
+                gm.CheckMonster(1);
+            }
+            Run("call GameManager PauseScene");
+            Run("call GameManager ContinueScene");
+            Assert.True(Shown("feverButton0"));
+            Assert.False(On("actionButton0"));
+            Run("wait 1.7");
+            Assert.Equal("HeroDeath", Playing("Hero0(Clone)"));
+            Run("call GameManager PauseScene");
+            Run("call GameManager ContinueScene");
+            Assert.False(On("actionButton0"));
         }
 
         [Fact]
