@@ -183,7 +183,8 @@ public class GameManagerBoss : MonoBehaviour {
         }
 
         // Only an exact 0 ends the fight; each hit lowers bossLife by one from a positive start.
-        if(bossLife == 0)
+        // life 5 marks the round as over, so Win starts once.
+        if(bossLife == 0 && life != 5)
         {
             Destroy(timer);
             Destroy(feverGage);
