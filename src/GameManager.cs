@@ -219,8 +219,8 @@ public class GameManager : MonoBehaviour
         m_Anim = GameObject.FindGameObjectWithTag("Hero").GetComponent<Animator>();
         m_Anim.Play("HeroDeath");
 
-        // These blocks are not exclusive: a dual round that is also in a SecondPlay state reaches
-        // GameOver more than once, and each call saves the score again.
+        // A dual round ends through its own block below, so it never shows the first attempt's
+        // gameOver board beside gameOverSecond.
         if (PlayerPrefs.GetInt("SecondPlay") == 1)
         {
             RecordTime();
@@ -229,7 +229,7 @@ public class GameManager : MonoBehaviour
             GameOver();
         }
 
-        if (PlayerPrefs.GetInt("SecondPlay") == 0)
+        if (PlayerPrefs.GetInt("SecondPlay") == 0 && !dual)
         {
             yield return new WaitForSeconds(1.5f);
             GameOver();            
@@ -248,7 +248,7 @@ public class GameManager : MonoBehaviour
 
     void GameOver()
     {
-        if (PlayerPrefs.GetInt("SecondPlay") == 0)
+        if (PlayerPrefs.GetInt("SecondPlay") == 0 && !dual)
         {
             gameOver.SetActive(true);
             bM.Stop();

@@ -67,7 +67,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void DualRoundSwapsInTheSecondHeroWhenTheFirstLifeIsLost()
+        public void DualRoundSwapsInTheSecondHeroWhenTheFirstLifeIsLostAndEndsOnItsOwnBoard()
         {
             PlayerPrefs.SetInt("BattlNum2", 4);
             var gm = Round("GameDual");
@@ -87,6 +87,7 @@ namespace Game.Tests
             Assert.Equal("HeroDeath", Playing("Hero4(Clone)"));
             Run("wait 3");
             Assert.True(Shown("gameOverSecond"));
+            Assert.False(Shown("gameOver"));
         }
 
         [Fact]
