@@ -70,7 +70,8 @@ public class Loading : MonoBehaviour
         async_operation = SceneManager.LoadSceneAsync(strSceneName);
 
         // 씬을 불러올 때, 불러온 씬을 잠시 활성화하지 않습니다.
-        async_operation.allowSceneActivation = false;
+        // With netTrue, Update never activates it, so it activates as soon as it is loaded.
+        async_operation.allowSceneActivation = netTrue;
 
         if (!IsDone)
         {

@@ -97,7 +97,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void LoadingShowsOneMessageThenTheLobbyOfTheLanguage()
+        public void LoadingShowsOneMessageThenTheLobbyOfTheLanguageAndToTitleLeaves()
         {
             Chosen("Japanese");
             Run("scene LoadingJ");
@@ -115,6 +115,12 @@ namespace Game.Tests
             Run("scene LoadingJ");
             Run("call Loading ToTitle");
             Run("wait 1.1");
+            Assert.Equal("TitleJ", Scene);
+
+            // A loading screen with netTrue on loads nothing by itself; its ToTitle still leaves.
+            Engine.AddScene("NetLoading", () => new GameObject("Loading").AddComponent<Loading>().netTrue = true);
+            Run("scene NetLoading");
+            Run("call Loading ToTitle");
             Assert.Equal("TitleJ", Scene);
         }
     }
