@@ -96,7 +96,10 @@ public class SampleDatabase : MonoBehaviour
             chekForm.AddField("check_password", check_password.text);
             WWW database = new WWW(url_checkValue, chekForm);
             yield return database;
-            StartCoroutine(GetData());
+            if (string.IsNullOrEmpty(database.error) && !database.text.Equals("failed"))
+            {
+                StartCoroutine(GetData());
+            }
             check_result.text = database.text;
         }
         else
@@ -124,6 +127,11 @@ public class SampleDatabase : MonoBehaviour
         WWWForm listForm = stablishedServer();
         WWW database = new WWW(url_listValue, listForm);
         yield return database;
+        if (!string.IsNullOrEmpty(database.error))
+        {
+            list_result.text = database.error;
+            yield break;
+        }
         string[] userList = database.text.Split('\n');
         int totalList = userList.Length - 1;
         float height = 30 * totalList;

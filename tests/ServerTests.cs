@@ -52,7 +52,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void SampleDatabaseRegistersSignsInAndListsUsers()
+        public void SampleDatabaseRegistersSignsInAndListsUsersAndShowsFailures()
         {
             Run("scene SampleDatabase");
             Register("ann", "pw1", "Female");
@@ -68,7 +68,7 @@ namespace Game.Tests
             Run("call SampleDatabase User_Authenticate");
             Run("wait 0.05");
             Assert.Equal("failed", Text("check_result"));
-            Assert.Equal("Unknown", Text("get_result"));
+            Assert.Equal("", Text("get_result"));
             Run("type check_password pw2");
             Run("call SampleDatabase User_Authenticate");
             Run("wait 0.05");
@@ -85,6 +85,12 @@ namespace Game.Tests
             Assert.Equal("ann-lastname", Get<InputField>("Item1/lastname").text);
             Assert.Equal(1, Get<Dropdown>("Item1/gender").value);
             Assert.Equal(0, Get<Dropdown>("Item2/gender").value);
+            Assert.Equal("bob-age", Get<InputField>("Item2/age").text);
+
+            server.Stop();
+            Run("call SampleDatabase User_ListValue");
+            Run("wait 0.05");
+            Assert.NotEqual("Successfully fetch All Database", Text("list_result"));
             Assert.Equal("bob-age", Get<InputField>("Item2/age").text);
         }
     }
