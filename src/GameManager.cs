@@ -303,10 +303,9 @@ public class GameManager : MonoBehaviour
     {
         if (side == 0 || side == 1 || side == 2 || side == 3)
         {
-            // timerNum is reset to 1 each frame before adding deltaTime, so the drain per frame is
-            // about speedUp * (1 + deltaTime) and depends on frame rate, not on elapsed time. At
-            // 60 fps with speedUp 0.02 the bar loses about 0.0203 per frame.
-            timerNum = 1f;
+            // timerNum follows elapsed time: a frame of 1/60 s drains speedUp * (1 + deltaTime),
+            // about 0.0203 with speedUp 0.02, and a longer frame drains in proportion.
+            timerNum = 60f * Time.deltaTime;
             timerNum += Time.deltaTime;
             timeScore += Time.deltaTime;
             // The thresholds are checked in rising order so the last match wins. Between 10 and 21

@@ -265,10 +265,9 @@ public class GameManagerBoss : MonoBehaviour {
     {
         if(side == 0 || side == 1 || side == 2 || side == 3)
         {
-            // timerNum is reset each frame, so the drain is (0.1 + deltaTime) * 0.02 per frame; at
-            // 60 fps that is about 0.0023, emptying a full bar in roughly 430 frames, so the speed
-            // depends on frame rate.
-            timerNum = 0.1f;
+            // timerNum follows elapsed time: a frame of 1/60 s drains (0.1 + deltaTime) * 0.02,
+            // about 0.0023, so a full bar empties in about 7.2 seconds at any frame rate.
+            timerNum = 6f * Time.deltaTime;
             timerNum += Time.deltaTime;
             timer.fillAmount -= timerNum * speedUp;
             
