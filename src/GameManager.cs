@@ -17,10 +17,10 @@ using UnityEngine.Advertisements;
 public class GameManager : MonoBehaviour
 {
     SpawnPlayers spawnPlayers;
-    UnityAdsManager uniy;
+    UnityAdsManager unityAdsManager;
     DatabaseManager DBM;
     Animator m_Anim;
-    HeroSound heross;
+    HeroSound heroSound;
 
     int savingCat = 0;
     int savingGold = 0;
@@ -108,12 +108,12 @@ public class GameManager : MonoBehaviour
         StartCoroutine(GameReady()); 
 
         DBM = GameObject.Find("DatabaseManager").GetComponent<DatabaseManager>();        
-        uniy = GameObject.Find("UnityAdsManager").GetComponent<UnityAdsManager>();
+        unityAdsManager = GameObject.Find("UnityAdsManager").GetComponent<UnityAdsManager>();
         spawnPlayers = GameObject.Find("SpawnPlayers").GetComponent<SpawnPlayers>();
 
         
         m_Anim = GameObject.FindGameObjectWithTag("Hero").GetComponent<Animator>();
-        heross = GameObject.FindGameObjectWithTag("Hero").GetComponent<HeroSound>();
+        heroSound = GameObject.FindGameObjectWithTag("Hero").GetComponent<HeroSound>();
 
         m_Anim.Play("HeroStart");
 
@@ -207,9 +207,9 @@ public class GameManager : MonoBehaviour
     IEnumerator Gone()
     {
         fever = false;
-        heross = GameObject.FindGameObjectWithTag("Hero").GetComponent<HeroSound>();
-        heross.att.Stop();
-        heross.Wea.Stop();
+        heroSound = GameObject.FindGameObjectWithTag("Hero").GetComponent<HeroSound>();
+        heroSound.att.Stop();
+        heroSound.Wea.Stop();
         for (int i = 0; i < actionButton.Length; i++)
         {
             feverButton[i].SetActive(false);
@@ -258,7 +258,7 @@ public class GameManager : MonoBehaviour
 
         if (PlayerPrefs.GetInt("SecondPlay") == 1)
         {
-            uniy.ShowRewardedAd();
+            unityAdsManager.ShowRewardedAd();
             gameOverSecond.SetActive(true);            
             bM.Stop();
             side = 5;
@@ -392,8 +392,8 @@ public class GameManager : MonoBehaviour
         if(skillGage.fillAmount >= 1)
         {
             fever = true;
-            heross = GameObject.FindGameObjectWithTag("Hero").GetComponent<HeroSound>();
-            heross.skillVoice.SetActive(true);
+            heroSound = GameObject.FindGameObjectWithTag("Hero").GetComponent<HeroSound>();
+            heroSound.skillVoice.SetActive(true);
             skillGageEffect.SetActive(true);
 
             for (int i = 0; i < actionButton.Length; i++)
@@ -412,8 +412,8 @@ public class GameManager : MonoBehaviour
         if(skillGage.fillAmount == 0f)
         {
             fever = false;            
-            heross = GameObject.FindGameObjectWithTag("Hero").GetComponent<HeroSound>();
-            heross.skillVoice.SetActive(false);
+            heroSound = GameObject.FindGameObjectWithTag("Hero").GetComponent<HeroSound>();
+            heroSound.skillVoice.SetActive(false);
             skillGageEffect.SetActive(false);
 
             // The fever gauge is refilled so the next fever starts from a full display.
@@ -524,12 +524,12 @@ public class GameManager : MonoBehaviour
     {
         savingCat += 1;
         SaveCat();
-        heross = GameObject.FindGameObjectWithTag("Hero").GetComponent<HeroSound>();
+        heroSound = GameObject.FindGameObjectWithTag("Hero").GetComponent<HeroSound>();
         m_Anim = GameObject.FindGameObjectWithTag("Hero").GetComponent<Animator>();        
-        heross.att.clip = heross.attackSound[UnityEngine.Random.Range(0, heross.attackSound.Length)];
-        heross.att.Play();
-        heross.Wea.clip = heross.weaponSound;
-        heross.Wea.Play();        
+        heroSound.att.clip = heroSound.attackSound[UnityEngine.Random.Range(0, heroSound.attackSound.Length)];
+        heroSound.att.Play();
+        heroSound.Wea.clip = heroSound.weaponSound;
+        heroSound.Wea.Play();        
         timer.fillAmount = 1f;
         skillGage.fillAmount += 0.1f;
         side = num;
@@ -553,12 +553,12 @@ public class GameManager : MonoBehaviour
         savingCat += 1;
         savingGold += 1;
         SaveCat();
-        heross = GameObject.FindGameObjectWithTag("Hero").GetComponent<HeroSound>();
+        heroSound = GameObject.FindGameObjectWithTag("Hero").GetComponent<HeroSound>();
         m_Anim = GameObject.FindGameObjectWithTag("Hero").GetComponent<Animator>();
-        heross.att.clip = heross.attackSound[UnityEngine.Random.Range(0, heross.attackSound.Length)];
-        heross.att.Play();
-        heross.Wea.clip = heross.skillSound;
-        heross.Wea.Play();
+        heroSound.att.clip = heroSound.attackSound[UnityEngine.Random.Range(0, heroSound.attackSound.Length)];
+        heroSound.att.Play();
+        heroSound.Wea.clip = heroSound.skillSound;
+        heroSound.Wea.Play();
 
         side = num;
         timer.fillAmount = 1f;
@@ -614,7 +614,7 @@ public class GameManager : MonoBehaviour
     /// </summary>
     public void ClosedGameModeMoney()
     {
-        uniy.ShowRewardedAdMoney();
+        unityAdsManager.ShowRewardedAdMoney();
         RecordTime();
         DBM.maxGold += getGold;
         DBM.User_SaveScore();

@@ -11,11 +11,11 @@ using UnityEngine.SceneManagement;
 /// </summary>
 public class GameManagerBoss : MonoBehaviour {
     private SpawnPlayers spawnPlayers;
-    private UnityAdsManager uniy;
+    private UnityAdsManager unityAdsManager;
     private DatabaseManager DBM;
     private Animator m_Anim;
     private Animator boss;
-    private HeroSound heross;
+    private HeroSound heroSound;
     private int bossKill;
 
     public AudioClip backMusic;
@@ -82,8 +82,8 @@ public class GameManagerBoss : MonoBehaviour {
 
         DBM = GameObject.Find("DatabaseManager").GetComponent<DatabaseManager>();
         spawnPlayers = GameObject.Find("SpawnPlayers").GetComponent<SpawnPlayers>();
-        uniy = GameObject.Find("UnityAdsManager").GetComponent<UnityAdsManager>();
-        heross = GameObject.FindGameObjectWithTag("Hero").GetComponent<HeroSound>();
+        unityAdsManager = GameObject.Find("UnityAdsManager").GetComponent<UnityAdsManager>();
+        heroSound = GameObject.FindGameObjectWithTag("Hero").GetComponent<HeroSound>();
         m_Anim = GameObject.FindGameObjectWithTag("Hero").GetComponent<Animator>();
         boss = GameObject.FindGameObjectWithTag("Boss").GetComponent<Animator>();
         // Random.Range with ints excludes the upper bound, so the boss gets 9 to 14 hits; the
@@ -204,9 +204,9 @@ public class GameManagerBoss : MonoBehaviour {
         fever = false;
         // The hero may have been replaced by ChangePlayer, so the tagged object is looked up again
         // instead of using cached references.
-        heross = GameObject.FindGameObjectWithTag("Hero").GetComponent<HeroSound>();
-        heross.att.Stop();
-        heross.Wea.Stop();
+        heroSound = GameObject.FindGameObjectWithTag("Hero").GetComponent<HeroSound>();
+        heroSound.att.Stop();
+        heroSound.Wea.Stop();
 
         // Indexes feverButton with actionButton's length, so feverButton must hold at least as
         // many entries.
@@ -313,8 +313,8 @@ public class GameManagerBoss : MonoBehaviour {
         if (skillGage.fillAmount >= 1)
         {        
             fever = true;
-            heross = GameObject.FindGameObjectWithTag("Hero").GetComponent<HeroSound>();
-            heross.skillVoice.SetActive(true);
+            heroSound = GameObject.FindGameObjectWithTag("Hero").GetComponent<HeroSound>();
+            heroSound.skillVoice.SetActive(true);
             skillGageEffect.SetActive(true);
 
             for (int i = 0; i < actionButton.Length; i++)
@@ -333,8 +333,8 @@ public class GameManagerBoss : MonoBehaviour {
 
         if(skillGage.fillAmount == 0)
         {
-            heross = GameObject.FindGameObjectWithTag("Hero").GetComponent<HeroSound>();
-            heross.skillVoice.SetActive(false);
+            heroSound = GameObject.FindGameObjectWithTag("Hero").GetComponent<HeroSound>();
+            heroSound.skillVoice.SetActive(false);
             fever = false;
             skillGageEffect.SetActive(false);
             feverGage.fillAmount = 1;
@@ -392,7 +392,7 @@ public class GameManagerBoss : MonoBehaviour {
         if(PlayerPrefs.GetInt("SecondPlay") == 1)
         {
             // A loss or clear on a continued run also triggers the rewarded ad.
-            uniy.ShowRewardedAd();
+            unityAdsManager.ShowRewardedAd();
             gameOverSecond.SetActive(true);
             side = 5;
         }
@@ -409,7 +409,7 @@ public class GameManagerBoss : MonoBehaviour {
 
         if (PlayerPrefs.GetInt("SecondPlay") == 1)
         {
-            uniy.ShowRewardedAd();
+            unityAdsManager.ShowRewardedAd();
             gameClearBoard.SetActive(true);
             bossKillCount.text = (bossKill + 1).ToString();
             side = 5;
@@ -418,13 +418,13 @@ public class GameManagerBoss : MonoBehaviour {
 
     public void CheckMonster(int num)
     {
-        heross = GameObject.FindGameObjectWithTag("Hero").GetComponent<HeroSound>();
+        heroSound = GameObject.FindGameObjectWithTag("Hero").GetComponent<HeroSound>();
         m_Anim = GameObject.FindGameObjectWithTag("Hero").GetComponent<Animator>();
-        heross.att.clip = heross.attackSound[Random.Range(0, heross.attackSound.Length)];
-        heross.att.Play();
+        heroSound.att.clip = heroSound.attackSound[Random.Range(0, heroSound.attackSound.Length)];
+        heroSound.att.Play();
 
-        heross.Wea.clip = heross.weaponSound;
-        heross.Wea.Play();
+        heroSound.Wea.clip = heroSound.weaponSound;
+        heroSound.Wea.Play();
         skillGage.fillAmount += 0.1f;
         // side takes the tapped lane (1 or 2), which keeps the timer running.
         side = num;
@@ -512,10 +512,10 @@ public class GameManagerBoss : MonoBehaviour {
 
     public void FeverAttack(int num)
     {
-        heross = GameObject.FindGameObjectWithTag("Hero").GetComponent<HeroSound>();
+        heroSound = GameObject.FindGameObjectWithTag("Hero").GetComponent<HeroSound>();
         m_Anim = GameObject.FindGameObjectWithTag("Hero").GetComponent<Animator>();
-        heross.Wea.clip = heross.skillSound;
-        heross.Wea.Play();
+        heroSound.Wea.clip = heroSound.skillSound;
+        heroSound.Wea.Play();
 
         side = num;
 
@@ -577,7 +577,7 @@ public class GameManagerBoss : MonoBehaviour {
 
     public void ClosedGameModeMoney()
     {
-        uniy.ShowRewardedAdMoney();
+        unityAdsManager.ShowRewardedAdMoney();
         PlayerPrefs.SetInt("SecondPlay", 0);
         PlayerPrefs.SetInt("phase", 0);
     }
