@@ -510,7 +510,7 @@ public class GameManager : MonoBehaviour
     public void SpwanMonsters()
     {
         int t = UnityEngine.Random.Range(0, monsters.Length);
-        GameObject instance = Instantiate(monsters[t], monsterSpwanPoint.position, monsterSpwanPoint.rotation) as GameObject;
+        GameObject instance = Instantiate(monsters[t], monsterSpwanPoint.position, monsterSpwanPoint.rotation);
         instance.transform.SetParent(monsterSpwanPoint);
         instance.transform.SetSiblingIndex(0);
         instance.transform.localScale = new Vector3(1f, 1f, 1f);
@@ -581,8 +581,7 @@ public class GameManager : MonoBehaviour
         PlayerPrefs.SetInt("MaxSaveCat", PlayerPrefs.GetInt("MaxSaveCat") + getSave);
         PlayerPrefs.SetInt("phase", 0);
         PlayerPrefs.SetInt("SecondPlay", 0);
-        int cantinue = SceneManager.GetActiveScene().buildIndex;
-        SceneManager.LoadScene(cantinue);
+        SceneManager.LoadScene(SceneManager.GetActiveScene().buildIndex);
     }
 
     public void ClosedGameMode()
@@ -661,8 +660,7 @@ public class GameManager : MonoBehaviour
         PlayerPrefs.SetInt("phase", 0);
         PlayerPrefs.SetInt("GetGold", getGold);
         PlayerPrefs.SetFloat("TimeScore", timeScore);
-        int cantinue = SceneManager.GetActiveScene().buildIndex;
-        SceneManager.LoadScene(cantinue);
+        SceneManager.LoadScene(SceneManager.GetActiveScene().buildIndex);
     }
 
     public void RecordTime()
